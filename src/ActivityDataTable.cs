@@ -35,7 +35,7 @@ namespace BillQuickSDK2013
         BQSDKException objExcp;
         /// <summary>
         /// Created on the first setter call. Until then IsDirty is false for every field and
-        /// IsDirtyReset throws.
+        /// IsDirtyReset does nothing.
         /// </summary>
         bool[] IsDirtyArray;
 
@@ -83,10 +83,12 @@ namespace BillQuickSDK2013
         }
 
         /// <summary>
-        /// Needs a prior setter call, because the array is null on a fresh record.
+        /// Does nothing on a fresh record, where the array is still null.
         /// </summary>
         internal void IsDirtyReset()
         {
+            if (IsDirtyArray == null)
+                return;
             for (int i = 0; i <= IsDirtyArray.Length - 1; i++)
             {
                 IsDirtyArray[i] = false;

@@ -126,11 +126,12 @@ namespace BillQuickSDK2013
 
         /// <summary>
         /// Clears all flags after the record has been saved, so later saves only carry new changes.
-        /// Needs at least one setter to have run first; on a fresh record IsDirtyArray is null and
-        /// the loop throws NullReferenceException.
+        /// On a fresh record IsDirtyArray is still null and there is nothing to clear.
         /// </summary>
         internal void IsDirtyReset()
         {
+            if (IsDirtyArray == null)
+                return;
             for (int i = 0; i <= IsDirtyArray.Length - 1; i++)
             {
                 IsDirtyArray[i] = false;

@@ -114,11 +114,13 @@ namespace BillQuickSDK2013
         }
 
         /// <summary>
-        /// Fails with NullReferenceException if no tracked setter has run yet, because the array is
-        /// only created inside SetDirty.
+        /// Does nothing if no tracked setter has run yet, because the array is only created inside
+        /// SetDirty.
         /// </summary>
         internal void IsDirtyReset()
         {
+            if (IsDirtyArray == null)
+                return;
             for (int i = 0; i <= IsDirtyArray.Length - 1; i++)
             {
                 IsDirtyArray[i] = false;
