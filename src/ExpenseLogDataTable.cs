@@ -181,7 +181,7 @@ namespace BillQuickSDK2013
                     }
                     // A result of 0 means the employee row is absent, so the referenced employee
                     // must be transferred before any log entry that uses it.
-                    if (GlobalVars.IDExists("Employee", "EmployeeID", value.ToString()) == 0)
+                    if (GlobalVars.IDExists("Employee", "EmployeeID", value) == 0)
                     {
                         objExcp = new BQSDKException("EmployeeID does not exist, please transfer its details first.");
                         objExcp.Code = 1012;
@@ -223,7 +223,7 @@ namespace BillQuickSDK2013
                     }
                     // The lookup runs on every assignment while validation is on, so each set
                     // costs a query against the Project table.
-                    if (GlobalVars.IDExists("Project", "ProjectID", value.ToString()) == 0)
+                    if (GlobalVars.IDExists("Project", "ProjectID", value) == 0)
                     {
                         objExcp = new BQSDKException("Project ID does not exist, please transfer its details first.");
                         objExcp.Code = 1011;
@@ -262,7 +262,7 @@ namespace BillQuickSDK2013
                         objExcp.Code = 1000;
                         throw objExcp;
                     }
-                    if (GlobalVars.IDExists("Expense", "ExpID", value.ToString()) == 0)
+                    if (GlobalVars.IDExists("Expense", "ExpID", value) == 0)
                     {
                         objExcp = new BQSDKException("Expense ID does not exist, please transfer its details first.");
                         objExcp.Code = 1011;
