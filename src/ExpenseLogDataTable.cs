@@ -270,9 +270,8 @@ namespace BillQuickSDK2013
                     }
                     expID = value;
                 }
-                // Runs on both paths. When validation is on and passes, the value is simply
-                // assigned a second time.
-                expID = value;
+                else
+                    expID = value;
             }
         }
 
